@@ -5,7 +5,8 @@ using Zenject;
 namespace Gallenia.SimpleUiKit.Core.Installer
 {
     /// <summary>
-    /// Makes the kit's camera marker component injectable as a single instance found in the scene.
+    /// Makes the kit's camera marker component and the notifications injectable as single instances
+    /// found in the scene.
     /// </summary>
     public class SimpleUiKitInstaller : MonoInstaller
     {
@@ -17,6 +18,7 @@ namespace Gallenia.SimpleUiKit.Core.Installer
             Log.Debug("Installing Bindings ...");
 
             Container.Bind<SimpleUiKitCamera>().FromComponentInHierarchy().AsSingle();
+            Container.Bind<Notifications.Notifications>().FromComponentInHierarchy().AsSingle();
         }
     }
 }

@@ -57,9 +57,7 @@ namespace Gallenia.SimpleUiKit.Core.Save_Slot_Selection
             // save was loaded before.
             _saveService.Load(_saveSlot);
             var saveGame = _saveService.GetSaveGame();
-            // "hh" is the hours component of a TimeSpan, so totals of 24 hours or more lose the
-            // days part.
-            playtimeText.text = saveGame.timePlayed.ToString("hh\\:mm") + "h";
+            playtimeText.text = $"{(int) saveGame.timePlayed.TotalHours:00}:{saveGame.timePlayed.Minutes:00}h";
             updatedAtText.text = saveGame.lastSaveDate.ToString("dd.MM.yyyy HH:mm");
             FadeInFromRight();
         }

@@ -91,7 +91,7 @@ namespace Gallenia.SimpleUiKit.Core.Save_Slot_Selection
             // slot stays loaded.
             _saveService.Load(slot);
             SaveGame saveGame = _saveService.GetSaveGame();
-            _saveSlotEntries[slot].MarkAsAvailable(saveGame.lastSaveDate.ToString("dd.MM.yyyy HH:mm"), saveGame.timePlayed.ToString("hh\\:mm") + "h", saveGame);
+            _saveSlotEntries[slot].MarkAsAvailable(saveGame.lastSaveDate.ToString("dd.MM.yyyy HH:mm"), $"{(int) saveGame.timePlayed.TotalHours:00}:{saveGame.timePlayed.Minutes:00}h", saveGame);
         }
     }
 }
