@@ -155,7 +155,10 @@ namespace Example
             Set(notifications, ("notificationPrefab", NotificationPrefab()), ("maxCountAtTheSameTime", 3),
                 ("createTestNotificationsEveryFewSeconds", true));
 
-            Set(Text(root, "Game HUD", "Game running").gameObject.AddComponent<ActiveInScene>(), ("sceneName", "Game"));
+            var hud = Text(root, "Game HUD", "Game running").gameObject;
+            Set(hud.AddComponent<ActiveInScene>(), ("sceneName", "Game"));
+            // A pause button of the game's HUD would call Open.
+            hud.AddComponent<OpenMenuCanvas>();
 
             var menuCanvas = Child(root, "Menu Canvas");
             Set(menuCanvas.AddComponent<MenuCanvas>(), ("configuration", _panelConfiguration),
@@ -325,7 +328,8 @@ namespace Example
             var button = Child(slot, $"{slotName} {char.ToUpper(id[0])}{id.Substring(1)}");
             var label = Text(button, button.name + " Label", id);
             var highlight = Child(button, button.name + " Highlight").AddComponent<CanvasGroup>();
-            Set(button.AddComponent<SaveSlotButton>(), ("id", id), ("selectSoundKey", "ui.select"),
+            // Ids are unique, so hovering selects this very button; the word in them decides what it does.
+            Set(button.AddComponent<SaveSlotButton>(), ("id", button.name.ToLower().Replace(' ', '-')), ("selectSoundKey", "ui.select"),
                 ("scenesToUnload", new List<string> { "Title" }), ("scenesToLoad", new List<string> { "Game" }));
             Set(button.AddComponent<ChangeColorOnSelect>(), ("text", label));
             Set(button.AddComponent<FadeAlphaOnSelect>(), ("target", highlight));

@@ -60,12 +60,12 @@ namespace Gallenia.SimpleLocalization.Unity.Core
             return _table.TryGetValue(key, out var cells) && column > 0 && column < cells.Length ? cells[column] : key;
         }
 
-        /// <summary>Switches, then tells every ILocalized component of the loaded scenes.</summary>
+        /// <summary>Switches, then tells every active ILocalized component of the loaded scenes.</summary>
         public void ChangeLanguage(string languageId)
         {
             _currentLanguageId = languageId;
             Debug.Log($"Language changed to {languageId}");
-            foreach (var localized in FindObjectsOfType<MonoBehaviour>(true).OfType<ILocalized>())
+            foreach (var localized in FindObjectsOfType<MonoBehaviour>().OfType<ILocalized>())
             {
                 localized.OnLanguageHasChanged();
             }

@@ -92,7 +92,7 @@ namespace UnityEngine
 
         public static void RunSeconds(float seconds)
         {
-            for (var frames = (int) Math.Round(seconds / Time.FrameStep); frames > 0 && !QuitRequested; frames--)
+            for (var frames = (int) Math.Round(seconds / Time.FrameStep); frames > 0; frames--)
             {
                 RunFrame();
             }

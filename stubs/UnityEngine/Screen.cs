@@ -61,6 +61,7 @@ namespace UnityEngine
             {
                 _mode = value;
                 PlayerPrefs.SetInt(ModeKey, (int) value);
+                PlayerPrefs.Save();
             }
         }
 
@@ -83,6 +84,7 @@ namespace UnityEngine
         {
             _display = System.Array.IndexOf(Displays, display);
             PlayerPrefs.SetInt("UnitySelectMonitor", _display);
+            PlayerPrefs.Save();
             Debug.Log($"Window moved to {display.name} at {position.x}, {position.y}");
             return new AsyncOperation { isDone = true, progress = 1f };
         }

@@ -80,7 +80,7 @@ namespace UnityEngine
         private static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
             return Host.Hierarchy(type).SelectMany(t => t.GetFields(Host.AnyInstanceField)).Where(f =>
-                !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))));
+                !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField))));
         }
 
         private static object Map(object value, Dictionary<Object, Object> map)
