@@ -230,6 +230,8 @@ namespace Gallenia.SimpleUiKit.Core.Loading_Screen
                 }
             }
 
+            // Held at 0.9 until LoadScene allows activation once the icon is full.
+            asyncOperations.ForEach(a => a.allowSceneActivation = false);
             return asyncOperations;
         }
 

@@ -125,5 +125,8 @@ namespace UnityEngine
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
+
+        /// <summary>False for an unload, which has no activation to hold back.</summary>
+        internal bool Activates = true;
     }
 }

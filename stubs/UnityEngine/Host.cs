@@ -329,7 +329,7 @@ namespace UnityEngine
             foreach (var entry in Operations.ToList())
             {
                 var operation = entry.Operation;
-                if (blocked || operation.progress < 0.9f || !operation.allowSceneActivation)
+                if (blocked || operation.progress < 0.9f || operation.Activates && !operation.allowSceneActivation)
                 {
                     operation.progress = Math.Min(0.9f, operation.progress + 0.3f);
                     blocked = true;

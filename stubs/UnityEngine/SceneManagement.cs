@@ -61,7 +61,7 @@ namespace UnityEngine.SceneManagement
             }
 
             Debug.Log($"Unloading scene {sceneName}");
-            var operation = new AsyncOperation { progress = 0.9f };
+            var operation = new AsyncOperation { progress = 0.9f, Activates = false };
             Host.Operations.Add((operation, () => Host.Unload(scene)));
             return operation;
         }
