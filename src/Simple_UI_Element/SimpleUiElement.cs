@@ -158,9 +158,9 @@ namespace Gallenia.SimpleUiKit.Core.Simple_UI_Element
                 yield return null;
             }
 
+            SetOffset(0f);
             if (!fadeIn)
             {
-                SetOffset(0f);
                 _rectTransform.localScale = Vector3.one;
             }
 
