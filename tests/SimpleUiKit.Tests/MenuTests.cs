@@ -90,7 +90,9 @@ namespace SimpleUiKit.Tests
             var open = Get<OpenMenuCanvas>();
             open.Open();
             Host.RunSeconds(0.1f);
+            var alpha = Get<MenuCanvas>().GetComponent<CanvasGroup>().alpha;
             open.Open();
+            Assert.Equal(alpha, Get<MenuCanvas>().GetComponent<CanvasGroup>().alpha);
             Host.RunSeconds(0.6f);
             Assert.True(Get<MenuCanvas>().IsCompletelyVisible());
             Press("Menu");
