@@ -23,11 +23,8 @@ namespace UnityEngine
     {
         OSXPlayer = 1,
         WindowsPlayer = 2,
-        IPhonePlayer = 8,
-        Android = 11,
         LinuxPlayer = 13,
-        PS4 = 25,
-        Switch = 32
+        PS4 = 25
     }
 
     public static class Application

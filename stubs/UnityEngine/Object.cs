@@ -42,11 +42,6 @@ namespace UnityEngine
             return Id;
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         private static bool IsNull(Object o)
         {
             return o is null || o.Destroyed;
@@ -111,7 +106,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform) Components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => ActiveSelf;
         public bool activeInHierarchy => ActiveSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public SceneManagement.Scene scene => Root.Scene?.ToScene() ?? default;

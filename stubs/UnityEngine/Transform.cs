@@ -21,7 +21,7 @@ namespace UnityEngine
             return parent == null ? gameObject.Root.Scene?.Roots().IndexOf(gameObject) ?? 0 : parent.Children.IndexOf(this);
         }
 
-        public void SetParent(Transform newParent, bool worldPositionStays = true)
+        public void SetParent(Transform newParent)
         {
             var wasActive = gameObject.activeInHierarchy;
             if (parent != null)
