@@ -44,7 +44,6 @@ namespace UnityEngine
             }
 
             clone.SelfAndDescendants().ToList().ForEach(g => g.IsPrefab = false);
-            clone.Scene = Host.BuildingScene ?? Host.Loaded.FirstOrDefault();
             clone.transform.SetParent(parent);
             return clone;
         }
