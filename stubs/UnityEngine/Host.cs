@@ -68,13 +68,13 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += Time.unscaledDeltaTime;
 
-            foreach (var behaviour in Behaviours().Where(b => b.Awakened && !b.Started && IsRunning(b)))
+            foreach (var behaviour in BehavioursOf(LiveObjects()).Where(b => b.Awakened && !b.Started && IsRunning(b)))
             {
                 behaviour.Started = true;
                 behaviour.Call("Start");
             }
 
-            foreach (var behaviour in Behaviours().Where(b => b.Started && IsRunning(b)))
+            foreach (var behaviour in BehavioursOf(LiveObjects()).Where(b => b.Started && IsRunning(b)))
             {
                 behaviour.Call("Update");
             }
@@ -194,8 +194,7 @@ namespace UnityEngine
             }
 
             scene.Started = true;
-            foreach (var behaviour in scene.Roots().SelectMany(r => r.SelfAndDescendants()).SelectMany(g => g.Components)
-                         .OfType<MonoBehaviour>().OrderBy(b => b.Id).ToList())
+            foreach (var behaviour in BehavioursOf(scene.Roots().SelectMany(r => r.SelfAndDescendants())).OrderBy(b => b.Id))
             {
                 if (behaviour.gameObject.activeInHierarchy)
                 {
@@ -251,7 +250,7 @@ namespace UnityEngine
                 return;
             }
 
-            foreach (var behaviour in go.SelfAndDescendants().SelectMany(g => g.Components).OfType<MonoBehaviour>().ToList())
+            foreach (var behaviour in BehavioursOf(go.SelfAndDescendants()))
             {
                 if (!behaviour.gameObject.activeInHierarchy)
                 {
@@ -272,7 +271,7 @@ namespace UnityEngine
         /// <summary>OnDisable for an object that has become inactive, and its children; their coroutines stop.</summary>
         internal static void Deactivate(GameObject go)
         {
-            foreach (var behaviour in go.SelfAndDescendants().SelectMany(g => g.Components).OfType<MonoBehaviour>().ToList())
+            foreach (var behaviour in BehavioursOf(go.SelfAndDescendants()))
             {
                 Disable(behaviour);
                 behaviour.StopAllCoroutines();
@@ -289,7 +288,7 @@ namespace UnityEngine
             if (target is GameObject go)
             {
                 var all = go.SelfAndDescendants().ToList();
-                var behaviours = all.SelectMany(g => g.Components).OfType<MonoBehaviour>().ToList();
+                var behaviours = BehavioursOf(all);
                 behaviours.ForEach(Disable);
                 behaviours.ForEach(b => b.StopAllCoroutines());
                 behaviours.Where(b => b.Awakened).ToList().ForEach(b => b.Call("OnDestroy"));
@@ -343,9 +342,9 @@ namespace UnityEngine
             }
         }
 
-        private static IEnumerable<MonoBehaviour> Behaviours()
+        private static List<MonoBehaviour> BehavioursOf(IEnumerable<GameObject> objects)
         {
-            return LiveObjects().SelectMany(g => g.Components).OfType<MonoBehaviour>().ToList();
+            return objects.SelectMany(g => g.Components).OfType<MonoBehaviour>().ToList();
         }
 
         private static bool IsRunning(MonoBehaviour behaviour)
