@@ -37,6 +37,7 @@ using Gallenia.SimpleUiKit.Core.Tab_Dialog;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Zenject;
@@ -157,8 +158,8 @@ namespace Example
 
             var hud = Text(root, "Game HUD", "Game running").gameObject;
             Set(hud.AddComponent<ActiveInScene>(), ("sceneName", "Game"));
-            // A pause button of the game's HUD would call Open.
-            hud.AddComponent<OpenMenuCanvas>();
+            // The HUD's pause button.
+            hud.AddComponent<Button>().onClick.AddListener(hud.AddComponent<OpenMenuCanvas>().Open);
 
             var menuCanvas = Child(root, "Menu Canvas");
             Set(menuCanvas.AddComponent<MenuCanvas>(), ("configuration", _panelConfiguration),
@@ -272,21 +273,25 @@ namespace Example
             {
                 var picker = Child(prefab, kind == "Option" ? "Single Select" : "Toggle");
                 Text(picker, kind + " Value");
-                Host.Set(picker.AddComponent(type), ("previousButton", BorderButton(picker, kind + " Previous")),
-                    ("nextButton", BorderButton(picker, kind + " Next")), ("selectSound", "ui.select"));
+                var component = picker.AddComponent(type);
+                Host.Set(component, ("previousButton", BorderButton(picker, kind + " Previous", component, "Previous")),
+                    ("nextButton", BorderButton(picker, kind + " Next", component, "Next")), ("selectSound", "ui.select"));
             }
 
             return prefab;
         }
 
-        private static BorderButton BorderButton(GameObject parent, string name)
+        /// <summary>An arrow whose onClick calls that method of the picker.</summary>
+        private static BorderButton BorderButton(GameObject parent, string name, Component picker, string method)
         {
             var button = Child(parent, name);
             Set(button.AddComponent<BorderButtonImages>(), ("alphaOuterBorder", 1f), ("alphaInnerBorder", 0.5f),
                 ("alphaOuterBorderDisabled", 0.3f), ("alphaInnerBorderDisabled", 0.1f),
                 ("outerBorder", Child(button, name + " Outer Border").AddComponent<Image>()),
                 ("innerBorder", Child(button, name + " Inner Border").AddComponent<Image>()));
-            return button.AddComponent<BorderButton>();
+            var borderButton = button.AddComponent<BorderButton>();
+            borderButton.onClick.AddListener((UnityAction) Delegate.CreateDelegate(typeof(UnityAction), picker, method));
+            return borderButton;
         }
 
         private static void BuildTitle()
@@ -333,6 +338,7 @@ namespace Example
                 ("scenesToUnload", new List<string> { "Title" }), ("scenesToLoad", new List<string> { "Game" }));
             Set(button.AddComponent<ChangeColorOnSelect>(), ("text", label));
             Set(button.AddComponent<FadeAlphaOnSelect>(), ("target", highlight));
+            button.AddComponent<Button>().onClick.AddListener(button.GetComponent<SaveSlotButton>().OnClick);
             return button.GetComponent<SaveSlotButton>();
         }
 

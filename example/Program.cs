@@ -59,7 +59,10 @@ namespace Example
                     Host.PointerEnter(Target(rest));
                     break;
                 case "click":
-                    Host.PointerDown(Target(rest));
+                    // A press and release: menu buttons react to the down, UI buttons to the click.
+                    var target = Target(rest);
+                    Host.PointerDown(target);
+                    Host.PointerClick(target);
                     break;
                 case "wait":
                     Host.RunSeconds(Seconds(rest));

@@ -105,12 +105,6 @@ namespace UnityEngine
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
         }
 
-        public static void DeleteAll()
-        {
-            _values = new Dictionary<string, JsonElement>();
-            Save();
-        }
-
         /// <summary>Forgets what is in memory, so the next read comes from the file, as at a new start.</summary>
         internal static void Reload()
         {

@@ -114,6 +114,11 @@ namespace UnityEngine
             Send<IPointerDownHandler>(target, h => h.OnPointerDown(new PointerEventData()));
         }
 
+        public static void PointerClick(GameObject target)
+        {
+            Send<IPointerClickHandler>(target, h => h.OnPointerClick(new PointerEventData()));
+        }
+
         /// <summary>What the stand-ins logged since the last call.</summary>
         public static List<string> TakeLog()
         {

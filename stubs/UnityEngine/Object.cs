@@ -308,14 +308,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(Coroutine coroutine)
-        {
-            if (coroutine != null)
-            {
-                coroutine.Finished = true;
-            }
-        }
-
         public void StopAllCoroutines()
         {
             Host.Coroutines.Where(c => c.Owner == this).ToList().ForEach(c => c.Finished = true);

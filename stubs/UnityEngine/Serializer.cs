@@ -1,7 +1,7 @@
 // Engine stand-in: what Unity's serializer does for the kit. A new component or asset gets empty values
 // for its serialized fields, and Instantiate deep-clones an object and its children with their
-// components, copying the fields Unity serializes; references to objects inside the original point to
-// their clones.
+// components, copying the fields Unity serializes; references to objects inside the original, and event
+// listeners on them, point to their clones.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -96,6 +96,8 @@ namespace UnityEngine
                     }
 
                     return copy;
+                case Events.UnityEvent unityEvent:
+                    return unityEvent.Clone(map);
                 case not null when value.GetType().Namespace == "UnityEngine.Events":
                     return Activator.CreateInstance(value.GetType());
                 default:

@@ -2,6 +2,7 @@
 // kit uses. There is no renderer: colours and fills are kept, and Host's text screen shows them.
 using System.Collections.Generic;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
@@ -43,6 +44,24 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => _listeners.Add(call);
         public void Invoke() => new List<UnityAction>(_listeners).ForEach(l => l());
+
+        /// <summary>
+        /// For Instantiate: a listener on an object of the copied tree, as the editor's persistent calls
+        /// are, calls the same method on its clone; other listeners stay behind.
+        /// </summary>
+        internal UnityEvent Clone(IDictionary<Object, Object> map)
+        {
+            var clone = new UnityEvent();
+            foreach (var listener in _listeners)
+            {
+                if (listener.Target is Object target && map.TryGetValue(target, out var copy))
+                {
+                    clone.AddListener((UnityAction) System.Delegate.CreateDelegate(typeof(UnityAction), copy, listener.Method));
+                }
+            }
+
+            return clone;
+        }
     }
 
     public class UnityEvent<T0>
@@ -68,6 +87,11 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler : IEventSystemHandler
     {
         void OnPointerDown(PointerEventData eventData);
+    }
+
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
     }
 
     public class PointerEventData
@@ -168,8 +192,19 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable
+    public class Button : Selectable, IPointerClickHandler
     {
+        [SerializeField] private UnityEvent m_OnClick = new UnityEvent();
+
+        public UnityEvent onClick => m_OnClick;
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (enabled && gameObject.activeInHierarchy && interactable)
+            {
+                onClick.Invoke();
+            }
+        }
     }
 
     public class Slider : Selectable
