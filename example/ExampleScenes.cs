@@ -334,12 +334,12 @@ namespace Example
             var label = Text(button, button.name + " Label", id);
             var highlight = Child(button, button.name + " Highlight").AddComponent<CanvasGroup>();
             // Ids are unique, so hovering selects this very button; the word in them decides what it does.
-            Set(button.AddComponent<SaveSlotButton>(), ("id", button.name.ToLower().Replace(' ', '-')), ("selectSoundKey", "ui.select"),
-                ("scenesToUnload", new List<string> { "Title" }), ("scenesToLoad", new List<string> { "Game" }));
+            var saveSlotButton = Set(button.AddComponent<SaveSlotButton>(), ("id", button.name.ToLower().Replace(' ', '-')),
+                ("selectSoundKey", "ui.select"), ("scenesToUnload", new List<string> { "Title" }), ("scenesToLoad", new List<string> { "Game" }));
             Set(button.AddComponent<ChangeColorOnSelect>(), ("text", label));
             Set(button.AddComponent<FadeAlphaOnSelect>(), ("target", highlight));
-            button.AddComponent<Button>().onClick.AddListener(button.GetComponent<SaveSlotButton>().OnClick);
-            return button.GetComponent<SaveSlotButton>();
+            button.AddComponent<Button>().onClick.AddListener(saveSlotButton.OnClick);
+            return saveSlotButton;
         }
 
         private static void BuildGame()
