@@ -69,6 +69,7 @@ namespace UnityEngine.Events
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) => _listeners.Add(call);
+        public void RemoveListener(UnityAction<T0> call) => _listeners.Remove(call);
         public void Invoke(T0 arg0) => new List<UnityAction<T0>>(_listeners).ForEach(l => l(arg0));
     }
 }

@@ -127,7 +127,7 @@ namespace SimpleUiKit.Tests
             Assert.Equal(new[] { "2560x1440", "1920x1080", "1280x720" }, resolutions);
 
             Press("Right");
-            AssertLogged("Window moved to Display 2 at 1280, 720");
+            AssertLogged("Window moved to Display 2 at 320, 180");
             Assert.Equal(1, PlayerPrefs.GetInt("UnitySelectMonitor"));
             Press("Down");
             Press("Right");
@@ -142,6 +142,14 @@ namespace SimpleUiKit.Tests
             Assert.Equal(new[] { 1280, 720 }, new[] { Screen.width, Screen.height });
             OpenSettings(1);
             Assert.Equal(new[] { "Monitor | Display 2 (1)", "Resolution | 1280 x 720", "Screen mode | Window" }, Rows());
+
+            // The saved monitor is no longer connected: the first display is used.
+            PlayerPrefs.SetInt("UnitySelectMonitor", 2);
+            PlayerPrefs.Save();
+            Restart();
+            Assert.DoesNotContain(Host.TakeLog(), line => line.StartsWith("Error"));
+            OpenSettings(1);
+            Assert.Equal("Monitor | Display 1 (0)", Rows()[0]);
         }
 
         [Fact]

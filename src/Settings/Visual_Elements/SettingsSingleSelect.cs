@@ -47,8 +47,8 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Visual_Elements
             
             _settingsItem = settingsItem;
             AddProvider();
-            // A missing provider is only warned about, so this call then throws a null reference.
-            Select(_settingsSingleSelectProvider.GetInitialIndex(), true);
+            // A missing provider is only warned about; the row then has no options to select.
+            Select(_settingsSingleSelectProvider?.GetInitialIndex() ?? 0, true);
         }
 
         private void AddProvider()
@@ -75,7 +75,7 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Visual_Elements
         {
             // Out-of-range steps do nothing, so the ends do not wrap; with a count of 3, Next at
             // index 2 is ignored.
-            if (index < 0 || index >= _settingsSingleSelectProvider.GetCount())
+            if (index < 0 || index >= (_settingsSingleSelectProvider?.GetCount() ?? 0))
             {
                 return;
             }

@@ -47,8 +47,8 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Visual_Elements
             // to refresh the text.
             OnValueChanged(_slider.value);
 
-            // Apply runs again for every rebuilt row, and each call adds one more listener to this
-            // slider.
+            // Removed first so that applying the same row again keeps a single listener.
+            _slider.onValueChanged.RemoveListener(OnValueChanged);
             _slider.onValueChanged.AddListener(OnValueChanged);
         }
 

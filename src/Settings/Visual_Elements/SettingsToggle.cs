@@ -46,8 +46,8 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Visual_Elements
             
             _settingsItem = settingsItem;
             AddProvider();
-            // State true maps to index 0, false to index 1; a missing provider throws here.
-            Select(_settingsToggleProvider.GetInitialState() ? 0 : 1, true);
+            // State true maps to index 0, false to index 1; without a provider the toggle shows on.
+            Select(_settingsToggleProvider?.GetInitialState() == false ? 1 : 0, true);
         }
 
         private void AddProvider()
@@ -88,7 +88,7 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Visual_Elements
                 }
             
                 // Index 0 is reported as true, matching the mapping used at Apply.
-                _settingsToggleProvider.OnSelectionChanged(_currentIndex == 0);
+                _settingsToggleProvider?.OnSelectionChanged(_currentIndex == 0);
             }
 
             previousButton.interactable = _currentIndex > 0;

@@ -23,8 +23,9 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Active_Monitor
             Screen.GetDisplayLayout(_displays);
 
             // Reads the monitor index kept under the "UnitySelectMonitor" key, defaulting to the
-            // first display.
+            // first display when none is kept or that monitor is no longer connected.
             var displayId = PlayerPrefsGeneric.HasKey("UnitySelectMonitor")
+                            && PlayerPrefsGeneric.GetInt("UnitySelectMonitor") < _displays.Count
                 ? PlayerPrefsGeneric.GetInt("UnitySelectMonitor")
                 : 0;
             
@@ -49,12 +50,11 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Active_Monitor
             if (Screen.mainWindowDisplayInfo.Equals(displayInfo)) yield break;
 
             var position = new Vector2Int(0, 0);
-            // Windowed modes are placed at the display centre; exclusive full screen uses the
-            // corner.
+            // Windowed modes are centred on the display; exclusive full screen uses the corner.
             if (Screen.fullScreenMode != FullScreenMode.ExclusiveFullScreen)
             {
-                position.x += displayInfo.width / 2;
-                position.y += displayInfo.height / 2;
+                position.x += (displayInfo.width - Screen.width) / 2;
+                position.y += (displayInfo.height - Screen.height) / 2;
             }
 
             var async = Screen.MoveMainWindowTo(ref displayInfo, position);

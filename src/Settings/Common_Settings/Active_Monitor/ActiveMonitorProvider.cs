@@ -44,8 +44,9 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Active_Monitor
             if (!_activeMonitor.ShouldRun()) return 0;
             
             // Reads the same key ActiveMonitor uses on start, so the menu matches the monitor
-            // chosen at launch.
-            if (!PlayerPrefsGeneric.HasKey("UnitySelectMonitor")) return 0;
+            // chosen at launch, and falls back to the first display as it does.
+            if (!PlayerPrefsGeneric.HasKey("UnitySelectMonitor")
+                || PlayerPrefsGeneric.GetInt("UnitySelectMonitor") >= GetCount()) return 0;
             return PlayerPrefsGeneric.GetInt("UnitySelectMonitor");
         }
 
