@@ -26,7 +26,7 @@ namespace Gallenia.SimpleUiKit.Core.Menu
             SceneManager.sceneLoaded -= OnSceneLoaded;
         }
 
-        private void OnSceneLoaded(Scene arg0, LoadSceneMode arg1)
+        private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
         {
             UpdateState();
         }

@@ -100,10 +100,10 @@ namespace Gallenia.SimpleUiKit.Core.Other
         private void SetAnchors(float lerp)
         {
             // For example, initial anchors 0.4/0.6 with anchorDiff 0.1 reach 0.3/0.7 at lerp 1.
-            float xAnchors = _initialAnchors.x - lerp * anchorDiff;
-            float yAnchors = _initialAnchors.y + lerp * anchorDiff;
-            _rectTransform.anchorMin = Vector2.one * xAnchors;
-            _rectTransform.anchorMax = Vector2.one * yAnchors;
+            float minAnchor = _initialAnchors.x - lerp * anchorDiff;
+            float maxAnchor = _initialAnchors.y + lerp * anchorDiff;
+            _rectTransform.anchorMin = Vector2.one * minAnchor;
+            _rectTransform.anchorMax = Vector2.one * maxAnchor;
         }
     }
 }

@@ -71,7 +71,7 @@ namespace Gallenia.SimpleUiKit.Core.Select
         /// </summary>
         public void SelectPrevious()
         {
-            int index = FindSmallerSelectableIndex();
+            int index = FindPreviousSelectableIndex();
             Select(index);
         }
 
@@ -98,7 +98,7 @@ namespace Gallenia.SimpleUiKit.Core.Select
             return -1;
         }
 
-        private int FindSmallerSelectableIndex()
+        private int FindPreviousSelectableIndex()
         {
             for (int i = _activeIndex - 1; i >= 0; i--)
             {

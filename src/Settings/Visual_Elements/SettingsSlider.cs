@@ -26,10 +26,10 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Visual_Elements
         public void Apply(SettingsItem settingsItem)
         {
             _settingsItem = settingsItem;
-            AddComponent();
+            AddProvider();
         }
 
-        private void AddComponent()
+        private void AddProvider()
         {
             _slider = GetComponentInChildren<Slider>();
             _settingsSliderProvider = _settingsSliderProviders.FirstOrDefault(s => s.GetId() == _settingsItem.id);

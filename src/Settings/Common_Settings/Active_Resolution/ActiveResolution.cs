@@ -79,9 +79,9 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Active_Resolution
                 width = PlayerPrefsGeneric.GetInt(PK_RESOLUTION_PREFIX + " Width");
             }
 
-            var toList = _resolutions.Where(r => r.height == height && r.width == width).ToList();
+            var matches = _resolutions.Where(r => r.height == height && r.width == width).ToList();
             // With no match the widest mode at index 0 is chosen.
-            return toList.Count > 0 ? _resolutions.IndexOf(toList[0]) : 0;
+            return matches.Count > 0 ? _resolutions.IndexOf(matches[0]) : 0;
         }
 
         public void SwitchResolution(int index)
