@@ -94,7 +94,7 @@ namespace Gallenia.SimpleUiKit.Core.Loading_Screen
                 var scene = SceneManager.GetSceneAt(i);
                 if (scene.name == sceneName)
                 {
-                    return SceneManager.GetSceneAt(i);
+                    return scene;
                 }
             }
 

@@ -74,8 +74,7 @@ namespace Gallenia.SimpleUiKit.Core.Select
         public virtual bool IsSelectable()
         {
             // Checks activeSelf only; an active child under an inactive parent still counts.
-            var target = gameObject;
-            return target && target.activeSelf;
+            return gameObject && gameObject.activeSelf;
         }
 
         public void Invoke()

@@ -57,9 +57,8 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Active_Monitor
                 position.y += (displayInfo.height - Screen.height) / 2;
             }
 
-            var async = Screen.MoveMainWindowTo(ref displayInfo, position);
             // Waits for the move to finish before the coroutine ends.
-            yield return async;
+            yield return Screen.MoveMainWindowTo(ref displayInfo, position);
         }
     }
 }
