@@ -3,6 +3,7 @@ namespace Gallenia.SimpleUiKit.Core.Save_Slot_Selection
     using Gallenia.SimpleAudioSolution.Access;
     using Gallenia.SimpleCoroutines;
     using Gallenia.SimpleSaveSystem.Core;
+    using Gallenia.SimpleUiKit.Core.Input;
     using Gallenia.SimpleUiKit.Core.Menu;
     using Gallenia.SimpleUiKit.Core.Simple_UI_Element;
     using Gallenia.SimpleInput;
@@ -70,11 +71,11 @@ namespace Gallenia.SimpleUiKit.Core.Save_Slot_Selection
                 return;
             }
 
-            if (_inputService.GetButtonDown("Confirm"))
+            if (_inputService.GetButtonDown(InputActions.Confirm))
             {
                 Confirm();
             }
-            else if (_inputService.GetButtonDown("Back"))
+            else if (_inputService.GetButtonDown(InputActions.Back))
             {
                 Close();
             }

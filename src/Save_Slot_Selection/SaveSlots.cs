@@ -5,6 +5,7 @@ namespace Gallenia.SimpleUiKit.Core.Save_Slot_Selection
     using Gallenia.SimpleInput;
     using Gallenia.SimpleSaveSystem.Core;
     using Gallenia.SimpleSaveSystem.Core.Save_Game_Data;
+    using Gallenia.SimpleUiKit.Core.Input;
     using Gallenia.SimpleUiKit.Core.Menu;
     using Gallenia.SimpleUiKit.Core.Select;
     using TMPro;
@@ -49,15 +50,15 @@ namespace Gallenia.SimpleUiKit.Core.Save_Slot_Selection
                 return;
             }
 
-            if (_inputService.GetButtonDown("Right"))
+            if (_inputService.GetButtonDown(InputActions.Right))
             {
                 SelectNext();
             }
-            else if (_inputService.GetButtonDown("Left"))
+            else if (_inputService.GetButtonDown(InputActions.Left))
             {
                 SelectPrevious();
             }
-            else if (_inputService.GetButtonDown("Confirm"))
+            else if (_inputService.GetButtonDown(InputActions.Confirm))
             {
                 InvokeSelectable();
             }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Gallenia.SimpleInput;
 using Gallenia.SimpleTools.Scriptable_Objects;
+using Gallenia.SimpleUiKit.Core.Input;
 using Gallenia.SimpleUiKit.Core.Settings.Scriptable_Objects;
 using Gallenia.SimpleUiKit.Core.Tab_Dialog;
 using UnityEngine;
@@ -75,39 +76,39 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Visual_Elements
             }
             
             // Checks run in priority order and each returns, so only one action happens per frame.
-            if (_inputService.GetButtonDown("Previous Page"))
+            if (_inputService.GetButtonDown(InputActions.PreviousPage))
             {
                 _dialogTabs.SwitchToPreviousPageIfPossible();
                 onPageChange.Invoke();
                 return;
             }
             
-            if (_inputService.GetButtonDown("Next Page"))
+            if (_inputService.GetButtonDown(InputActions.NextPage))
             {
                 _dialogTabs.SwitchToNextPageIfPossible();
                 onPageChange.Invoke();
                 return;
             }
             
-            if (_inputService.GetButtonDown("Up"))
+            if (_inputService.GetButtonDown(InputActions.Up))
             {
                 _tabDialogCategoryViewer.SwitchToUpperIfPossible();
                 return;
             }
             
-            if (_inputService.GetButtonDown("Down"))
+            if (_inputService.GetButtonDown(InputActions.Down))
             {
                 _tabDialogCategoryViewer.SwitchToLowerIfPossible();
                 return;
             }
             
-            if (_inputService.GetButtonDown("Right"))
+            if (_inputService.GetButtonDown(InputActions.Right))
             {
                 _tabDialogCategoryViewer.SwitchToRightIfPossible();
                 return;
             }
             
-            if (_inputService.GetButtonDown("Left"))
+            if (_inputService.GetButtonDown(InputActions.Left))
             {
                 _tabDialogCategoryViewer.SwitchToLeftIfPossible();
                 return;
@@ -115,13 +116,13 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Visual_Elements
             
             // Held buttons are checked after presses, so the first frame of a press moves a step
             // and later frames drive sliders continuously.
-            if (_inputService.GetButton("Right"))
+            if (_inputService.GetButton(InputActions.Right))
             {
                 _tabDialogCategoryViewer.HoldRightIfPossible();
                 return;
             }
             
-            if (_inputService.GetButton("Left"))
+            if (_inputService.GetButton(InputActions.Left))
             {
                 _tabDialogCategoryViewer.HoldLeftIfPossible();
                 return;

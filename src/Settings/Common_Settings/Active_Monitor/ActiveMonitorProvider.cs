@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Gallenia.SimpleSaveSystem.Player_Prefs_Wrapper;
 using Gallenia.SimpleUiKit.Core.Settings.Interface;
+using Gallenia.SimpleUiKit.Core.Settings.Scriptable_Objects;
 using UnityEngine;
 using Zenject;
 
@@ -77,7 +78,7 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Active_Monitor
 
         public string GetId()
         {
-            return "active-monitor";
+            return SettingsId.ActiveMonitor;
         }
     }
 }

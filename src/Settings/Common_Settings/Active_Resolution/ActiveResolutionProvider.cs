@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Gallenia.SimpleUiKit.Core.Settings.Interface;
+using Gallenia.SimpleUiKit.Core.Settings.Scriptable_Objects;
 using UnityEngine;
 using Zenject;
 
@@ -73,7 +74,7 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Active_Resolution
 
         public string GetId()
         {
-            return "active-resolution";
+            return SettingsId.ActiveResolution;
         }
     }
 }

@@ -2,6 +2,7 @@ using Gallenia.SimpleCodePatterns.Singleton;
 using Gallenia.SimpleLocalization.Unity.Core;
 using Gallenia.SimpleLocalization.Unity.Data;
 using Gallenia.SimpleUiKit.Core.Settings.Interface;
+using Gallenia.SimpleUiKit.Core.Settings.Scriptable_Objects;
 using UnityEngine;
 
 namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Language
@@ -42,7 +43,7 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Language
 
         public string GetId()
         {
-            return "language";
+            return SettingsId.Language;
         }
     }
 }

@@ -52,8 +52,8 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Screen_Mode
 
         private int MapScreenMode()
         {
-            // A stored 3 is mapped to index 1, Windowed; any other value maps to index 0.
-            return PlayerPrefs.GetInt("Screenmanager Fullscreen mode") == 3 ? 1 : 0;
+            // A stored Windowed value is mapped to index 1; any other value maps to index 0.
+            return PlayerPrefs.GetInt("Screenmanager Fullscreen mode") == (int) FullScreenMode.Windowed ? 1 : 0;
         }
 
         public void SwitchScreenMode(int index)

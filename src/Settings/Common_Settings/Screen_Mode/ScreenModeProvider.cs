@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Gallenia.SimpleCodePatterns.Singleton;
 using Gallenia.SimpleLocalization.Unity.Core;
 using Gallenia.SimpleUiKit.Core.Settings.Interface;
+using Gallenia.SimpleUiKit.Core.Settings.Scriptable_Objects;
 using UnityEngine;
 using Zenject;
 
@@ -54,7 +55,7 @@ namespace Gallenia.SimpleUiKit.Core.Settings.Common_Settings.Screen_Mode
 
         public string GetId()
         {
-            return "screen-mode";
+            return SettingsId.ScreenMode;
         }
 
         /// <summary>
